@@ -1,10 +1,13 @@
 #!/usr/bin/env bash
 # The lab: runs CMD (as root) where the forms can be used without reaching any network.
 # - starts Xvfb and sets DISPLAY where none is set;
-# - a network namespace "ixsalab" with a veth pair: lab0 with 10.66.0.1/24 and the default
-#   route, lab1 up with no IPv4 address, and lo up. The forms list exactly one card, and their
-#   broadcasts to 255.255.255.255 stay inside the namespace, where the stand-ins listen;
+# - a network namespace "ixsalab" with lo up and one end of a veth pair, lab0, with 10.66.0.1/24
+#   and the default route; the other end, lab1, is up with no IPv4 address in a namespace of its
+#   own, "ixsalab-peer", so that it hands nothing back. The forms list exactly one card, and
+#   their broadcasts to 255.255.255.255 stay in the namespace, where the stand-ins listen;
 # - builds ttyshim.so and preloads it, so that Mono's SerialPort can open a pseudo-terminal.
+# - sets MONO_THREADS_SUSPEND=hybrid where none is set: with Mono's preemptive suspend, aborting
+#   the forms' busy send thread (t1) crashes the runtime; hybrid suspend aborts it cleanly.
 # What an earlier call set up is reused.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
@@ -20,10 +23,11 @@ fi
 
 if ! ip netns list | grep -qw "$ns"; then
     ip netns add "$ns"
-    ip -n "$ns" link add lab0 type veth peer name lab1
+    ip netns add "$ns-peer"
+    ip -n "$ns" link add lab0 type veth peer name lab1 netns "$ns-peer"
     ip -n "$ns" addr add 10.66.0.1/24 dev lab0
     ip -n "$ns" link set lab0 up
-    ip -n "$ns" link set lab1 up
+    ip -n "$ns-peer" link set lab1 up
     ip -n "$ns" link set lo up
     ip -n "$ns" route add default dev lab0
 fi
@@ -32,4 +36,4 @@ if [ ! -e "$here/ttyshim.so" ] || [ "$here/ttyshim.c" -nt "$here/ttyshim.so" ]; 
     gcc -shared -fPIC -O2 -o "$here/ttyshim.so" "$here/ttyshim.c" -ldl
 fi
 
-exec ip netns exec "$ns" env DISPLAY="$DISPLAY" LD_PRELOAD="$here/ttyshim.so" "$@"
+exec ip netns exec "$ns" env DISPLAY="$DISPLAY" MONO_THREADS_SUSPEND="${MONO_THREADS_SUSPEND:-hybrid}" LD_PRELOAD="$here/ttyshim.so" "$@"
