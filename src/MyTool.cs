@@ -69,6 +69,8 @@ namespace IxsaNor
             IntPtr ptr = Marshal.AllocHGlobal(size);
             try
             {
+                // Zeroed first, so an array field left null marshals as zeros.
+                Marshal.Copy(bytes, 0, ptr, size);
                 Marshal.StructureToPtr(structure, ptr, false);
                 Marshal.Copy(ptr, bytes, 0, size);
             }

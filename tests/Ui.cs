@@ -72,9 +72,9 @@ namespace IxsaNor.Tests
             }
         }
 
-        public static void Call(object owner, string name, params object[] args)
+        public static object Call(object owner, string name, params object[] args)
         {
-            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+            return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
         }
 
         static void AnswerDialogs()
