@@ -948,10 +948,11 @@ namespace IxsaNor
         private void ToolStripMenuItem_DeletePsdoClick(object sender, System.EventArgs e)
         {
             TreeNode selectedTreeNode = treeView_Slave.SelectedNode;
-            // Any child node can be removed; top-level nodes are excluded.
+            // Any child node can be removed; top-level nodes are excluded. The node removes itself
+            // from its parent: the tree's own collection holds only top-level nodes.
             if (selectedTreeNode != null && selectedTreeNode.Parent != null)
             {
-                treeView_Slave.Nodes.Remove(selectedTreeNode);
+                selectedTreeNode.Remove();
             }
         }
         #endregion

@@ -11,14 +11,15 @@ namespace IxsaNor.Tests
 {
     /// <summary>
     /// One Windows Forms thread for all tests. A timer on it answers the dialogs the forms open:
-    /// each MessageBox is recorded in Messages and closed; a file dialog or InputBox takes the next
-    /// entry of Answers (null cancels).
+    /// each MessageBox is recorded in Messages and closed; a file dialog takes the next entry of
+    /// Answers (null cancels), and so does an InputBox, whose proposed text is recorded.
     /// </summary>
     static class Ui
     {
         public static readonly List<string> Messages = new List<string>();
         public static readonly Queue<string> Answers = new Queue<string>();
         static Control invoker;
+        static readonly HashSet<Form> answered = new HashSet<Form>();
 
         static Ui()
         {
@@ -77,15 +78,24 @@ namespace IxsaNor.Tests
             return owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
         }
 
+        /// <summary>
+        /// Answers each dialog once. The click is posted, so that the tick returns first: a dialog
+        /// that the click opens (an overwrite prompt) gets a tick of its own.
+        /// </summary>
         static void AnswerDialogs()
         {
-            foreach (Form form in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+            answered.RemoveWhere(form => !form.Visible);
+            foreach (Form form in System.Linq.Enumerable.Cast<Form>(Application.OpenForms))
             {
+                if (!form.Visible || !answered.Add(form))
+                {
+                    continue;
+                }
                 string kind = form.GetType().Name;
                 if (kind == "MessageBoxForm")
                 {
                     Messages.Add(Field<string>(form, "msgbox_text"));
-                    Field<Button[]>(form, "buttons")[0].PerformClick();
+                    Post(form, Field<Button[]>(form, "buttons")[0]);
                 }
                 else if (kind == "DialogForm")
                 {
@@ -93,26 +103,37 @@ namespace IxsaNor.Tests
                     string answer = Answers.Dequeue();
                     if (answer == null)
                     {
-                        Field<Button>(dialog, "cancelButton").PerformClick();
+                        Post(form, Field<Button>(dialog, "cancelButton"));
                     }
                     else
                     {
                         Field<ComboBox>(dialog, "fileNameComboBox").Text = answer;
-                        Field<Button>(dialog, "openSaveButton").PerformClick();
+                        Post(form, Field<Button>(dialog, "openSaveButton"));
                     }
                 }
                 else if (form.Modal && form.AcceptButton != null)
                 {
+                    // An InputBox: its proposed text is recorded, then replaced by the answer.
                     foreach (Control control in form.Controls)
                     {
                         if (control is TextBox)
                         {
+                            Messages.Add(control.Text);
                             control.Text = Answers.Dequeue();
                         }
                     }
-                    ((Button)form.AcceptButton).PerformClick();
+                    Post(form, (Button)form.AcceptButton);
+                }
+                else
+                {
+                    answered.Remove(form);
                 }
             }
+        }
+
+        static void Post(Form form, Button button)
+        {
+            form.BeginInvoke((Action)button.PerformClick);
         }
     }
 }
