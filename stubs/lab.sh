@@ -15,7 +15,8 @@ ns=ixsalab
 
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:66
-    if [ ! -e /tmp/.X11-unix/X66 ]; then
+    if ! pgrep -f "Xvfb :66" >/dev/null; then
+        rm -f /tmp/.X11-unix/X66 /tmp/.X66-lock
         Xvfb :66 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
         for _ in $(seq 50); do [ -e /tmp/.X11-unix/X66 ] && break; sleep 0.1; done
     fi

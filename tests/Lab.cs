@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
@@ -13,7 +14,7 @@ namespace IxsaNor.Tests
     sealed class Lab : IDisposable
     {
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "ixsalab-" + Guid.NewGuid().ToString("N"));
-        Process process;
+        readonly List<Process> processes = new List<Process>();
 
         public Lab()
         {
@@ -29,17 +30,36 @@ namespace IxsaNor.Tests
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
             };
-            process = Process.Start(info);
+            var process = Process.Start(info);
+            processes.Add(process);
             process.StandardOutput.ReadLine();
             return this;
         }
 
+        /// <summary>
+        /// Makes a pseudo-terminal pair with socat and starts the serial device on one end; the
+        /// form's end is the returned path. The device writes firmware images to image.bin.
+        /// </summary>
+        public string StartSerial()
+        {
+            processes.Add(Process.Start("socat", "pty,raw,echo=0,link=" + File("form") + " pty,raw,echo=0,link=" + File("device")));
+            while (!System.IO.File.Exists(File("form")) || !System.IO.File.Exists(File("device")))
+            {
+                Thread.Sleep(10);
+            }
+            Start("serial", File("device"), File("image.bin"));
+            return File("form");
+        }
+
         public void Stop()
         {
-            if (process != null && !process.HasExited)
+            foreach (var process in processes)
             {
-                process.Kill();
-                process.WaitForExit();
+                if (!process.HasExited)
+                {
+                    process.Kill();
+                    process.WaitForExit();
+                }
             }
         }
 
