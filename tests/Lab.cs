@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
+using System.Linq;
+using System.Net;
 using System.Threading;
+using System.Windows.Forms;
+using Xunit;
 
 namespace IxsaNor.Tests
 {
@@ -71,6 +75,18 @@ namespace IxsaNor.Tests
         public void Dispose()
         {
             Stop();
+        }
+
+        /// <summary>
+        /// Checks that a form lists only the lab's card, and that picking it bound the reply port
+        /// on it and started the send and receive threads.
+        /// </summary>
+        public static void AssertBoundToLabCard(object form, int port)
+        {
+            var cards = Ui.Run(() => Ui.Field<ComboBox>(form, "comboBox_NetCard").Items.Cast<object>().Skip(1).ToArray());
+            Assert.Equal(new object[] { "10.66.0.1(lab0)" }, cards);
+            Assert.Equal(new IPEndPoint(IPAddress.Parse("10.66.0.1"), port), Ui.Field<Socket>(form, "udpSocket").LocalEndPoint);
+            Assert.True(Ui.Field<Thread>(form, "t1").IsAlive && Ui.Field<Thread>(form, "t2").IsAlive);
         }
 
         /// <summary>Ends a form's send and receive threads and closes its socket.</summary>

@@ -1,7 +1,4 @@
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -23,10 +20,7 @@ namespace IxsaNor.Tests
         public void PickingTheCardBindsTheReplyPortAndStartsTheThreads()
         {
             var form = Pn.Open(true);
-            var cards = Ui.Run(() => Ui.Field<ComboBox>(form, "comboBox_NetCard").Items.Cast<object>().Skip(1).ToArray());
-            Assert.Equal(new object[] { "10.66.0.1(lab0)" }, cards);
-            Assert.Equal(new IPEndPoint(IPAddress.Parse("10.66.0.1"), 10007), Ui.Field<Socket>(form, "udpSocket").LocalEndPoint);
-            Assert.True(Ui.Field<Thread>(form, "t1").IsAlive && Ui.Field<Thread>(form, "t2").IsAlive);
+            Lab.AssertBoundToLabCard(form, 10007);
             Lab.StopThreads(form);
         }
 
