@@ -22,7 +22,7 @@ if [ -z "${DISPLAY:-}" ]; then
     fi
 fi
 
-if ! ip netns list | grep -qw "$ns"; then
+if [ ! -e "/run/netns/$ns" ]; then
     ip netns add "$ns"
     ip netns add "$ns-peer"
     ip -n "$ns" link add lab0 type veth peer name lab1 netns "$ns-peer"
