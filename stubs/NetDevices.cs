@@ -22,7 +22,7 @@ namespace IxsaNor.Stubs
             public string Name;
             public byte Series;
             public byte Model;
-            public MemoryStream Image = new MemoryStream();
+            public FirmwareImage Image = new FirmwareImage();
         }
 
         /// <summary>
@@ -108,10 +108,7 @@ namespace IxsaNor.Stubs
                 {
                     byte[] reply = new byte[33];
                     reply[0] = 1;
-                    Array.Copy(device.Mac, 0, reply, 1, 6);
-                    Array.Copy(device.Ip, 0, reply, 7, 4);
-                    byte[] name = Encoding.UTF8.GetBytes(device.Name);
-                    Array.Copy(name, 0, reply, 11, Math.Min(name.Length, 20));
+                    PutIdentity(reply, 1, device.Mac, device.Ip, device.Name);
                     reply[31] = device.Series;
                     reply[32] = device.Model;
                     socket.SendTo(reply, from);
@@ -119,23 +116,7 @@ namespace IxsaNor.Stubs
                 else if (request[14] == 7 && length >= 282 && SameMac(request, 15, device.Mac))
                 {
                     uint block = (uint)(request[21] << 24 | request[22] << 16 | request[23] << 8 | request[24]);
-                    // Blocks are kept in order: block 0 starts a new image, a repeated block
-                    // (a retry) is not stored twice.
-                    if (block == 0)
-                    {
-                        device.Image.SetLength(0);
-                    }
-                    if (block == 0xFFFFFFFF || block * 256 == device.Image.Length)
-                    {
-                        device.Image.Write(request, 26, 256);
-                    }
-                    if (block == 0xFFFFFFFF)
-                    {
-                        string file = Path.Combine(imageDir, BitConverter.ToString(device.Mac).Replace("-", "") + ".bin");
-                        File.WriteAllBytes(file, device.Image.ToArray());
-                        Console.WriteLine("image of " + device.Name + " written to " + file);
-                        device.Image.SetLength(0);
-                    }
+                    device.Image.Take(block, request, 26, Path.Combine(imageDir, BitConverter.ToString(device.Mac).Replace("-", "") + ".bin"));
                     byte[] reply = new byte[11];
                     reply[0] = 7;
                     Array.Copy(device.Mac, 0, reply, 1, 6);
@@ -154,10 +135,7 @@ namespace IxsaNor.Stubs
                 {
                     byte[] reply = new byte[34];
                     reply[1] = 0x01;
-                    Array.Copy(gateway.Mac, 0, reply, 2, 6);
-                    Array.Copy(gateway.Ip, 0, reply, 8, 4);
-                    byte[] name = Encoding.UTF8.GetBytes(gateway.Name);
-                    Array.Copy(name, 0, reply, 12, Math.Min(name.Length, 20));
+                    PutIdentity(reply, 2, gateway.Mac, gateway.Ip, gateway.Name);
                     reply[32] = gateway.Version1;
                     reply[33] = gateway.Version2;
                     socket.SendTo(reply, from);
@@ -242,6 +220,15 @@ namespace IxsaNor.Stubs
             reply[10] = part == 1 ? (byte)1 : request[24];
             reply[11] = 0xFF;
             return reply;
+        }
+
+        /// <summary>A search reply's MAC, IPv4 address and name (UTF-8, NUL-padded to 20 bytes) from at.</summary>
+        static void PutIdentity(byte[] reply, int at, byte[] mac, byte[] ip, string name)
+        {
+            Array.Copy(mac, 0, reply, at, 6);
+            Array.Copy(ip, 0, reply, at + 6, 4);
+            byte[] text = Encoding.UTF8.GetBytes(name);
+            Array.Copy(text, 0, reply, at + 10, Math.Min(text.Length, 20));
         }
 
         static bool SameMac(byte[] request, int at, byte[] mac)

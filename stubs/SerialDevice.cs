@@ -13,7 +13,7 @@ namespace IxsaNor.Stubs
         readonly string portPath;
         readonly string imageFile;
         readonly uint[] rates = { 500000, 2000000 };
-        readonly MemoryStream image = new MemoryStream();
+        readonly FirmwareImage image = new FirmwareImage();
         FileStream port;
 
         public SerialDevice(string portPath, string imageFile)
@@ -139,21 +139,7 @@ namespace IxsaNor.Stubs
                 return null;
             }
             uint block = (uint)(request[2] << 24 | request[3] << 16 | request[4] << 8 | request[5]);
-            if (block == 0)
-            {
-                image.SetLength(0);
-            }
-            if (block == 0xFFFFFFFF || block * 256 == image.Length)
-            {
-                image.Write(request, 6, 256);
-            }
-            uint next = (uint)(image.Length / 256);
-            if (block == 0xFFFFFFFF)
-            {
-                File.WriteAllBytes(imageFile, image.ToArray());
-                Console.WriteLine("image written to " + imageFile);
-                image.SetLength(0);
-            }
+            uint next = image.Take(block, request, 6, imageFile);
             byte[] reply = new byte[6];
             reply[0] = 1;
             reply[1] = 0x41;
