@@ -90,7 +90,7 @@ namespace IxsaNor.Stubs
             {
                 return Firmware(request);
             }
-            if (MyTool.modbusCrc(request.Length - 2, request) != (ushort)(request[request.Length - 2] << 8 | request[request.Length - 1]))
+            if (Crc(request, request.Length - 2) != (ushort)(request[request.Length - 2] | request[request.Length - 1] << 8))
             {
                 return null;
             }
@@ -121,10 +121,25 @@ namespace IxsaNor.Stubs
             }
             reply[0] = 1;
             reply[1] = request[1];
-            ushort crc = MyTool.modbusCrc(reply.Length - 2, reply);
-            reply[reply.Length - 2] = (byte)(crc >> 8);
-            reply[reply.Length - 1] = (byte)crc;
+            ushort crc = Crc(reply, reply.Length - 2);
+            reply[reply.Length - 2] = (byte)crc;
+            reply[reply.Length - 1] = (byte)(crc >> 8);
             return reply;
+        }
+
+        /// <summary>The Modbus RTU CRC-16 of the frame's first bytes, sent low byte first.</summary>
+        static ushort Crc(byte[] frame, int length)
+        {
+            ushort crc = 0xFFFF;
+            for (int i = 0; i < length; ++i)
+            {
+                crc ^= frame[i];
+                for (int bit = 0; bit < 8; ++bit)
+                {
+                    crc = (crc & 1) != 0 ? (ushort)((crc >> 1) ^ 0xA001) : (ushort)(crc >> 1);
+                }
+            }
+            return crc;
         }
 
         byte[] Firmware(byte[] request)
