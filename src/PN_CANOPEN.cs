@@ -346,12 +346,14 @@ namespace IxsaNor
                 if (receiveFlag == 1)
                 {
                     // Mode 1 restarts at 0, so receiveCount is the length of the latest datagram
-                    // only.
+                    // only. It is set once the whole datagram is copied, since the UI thread
+                    // parses as soon as it is non-zero.
                     receiveCount = 0;
                     for (int i = 0; i < length; ++i)
                     {
-                        receiveBuffer[receiveCount++] = buffer[i];
+                        receiveBuffer[i] = buffer[i];
                     }
+                    receiveCount = length;
                 }
                 else if (receiveFlag == 2)
                 {
@@ -833,8 +835,8 @@ namespace IxsaNor
 
         #region 树形增加右击菜单
         /// <summary>
-        /// Runs only when the right click hit no node. Duplicates are found by exact text
-        /// comparison.
+        /// Runs only when the right click hit no node. Duplicates are found by comparing the
+        /// decimal text that checkSlaveId gives.
         /// </summary>
         private void ToolStripMenuItem_AddSlaveClick(object sender, System.EventArgs e)
         {
@@ -843,7 +845,17 @@ namespace IxsaNor
             {
                 string str;
 
-                str = Interaction.InputBox("CANOPEN从站地址(1-127)", "添加CANOPEN从站", "1");
+                // The gateway node and 20 slaves fill the 20 entries of slvList.
+                if (treeView_Slave.Nodes.Count > 20)
+                {
+                    MessageBox.Show("从站数量最多20个", "ERROR");
+                    return;
+                }
+                str = checkSlaveId(Interaction.InputBox("CANOPEN从站地址(1-127)", "添加CANOPEN从站", "1"));
+                if (str == null)
+                {
+                    return;
+                }
 
                 foreach (TreeNode treeNode in treeView_Slave.Nodes)
                 {
@@ -871,10 +883,40 @@ namespace IxsaNor
             {
                 string str;
 
-                str = Interaction.InputBox("CANOPEN从站地址(1-127)", "修改CANOPEN从站地址", "1");
+                str = checkSlaveId(Interaction.InputBox("CANOPEN从站地址(1-127)", "修改CANOPEN从站地址", "1"));
+                if (str == null)
+                {
+                    return;
+                }
+                foreach (TreeNode treeNode in treeView_Slave.Nodes)
+                {
+                    if (treeNode != selectedTreeNode && str == treeNode.Text)
+                    {
+                        MessageBox.Show("从站ID重复", "ERROR");
+                        return;
+                    }
+                }
 
                 selectedTreeNode.Text = str;
             }
+        }
+
+        /// <summary>
+        /// The ID typed into the add or rename prompt as decimal text, or null when it is not a
+        /// number from 1 to 127. Cancel gives an empty text, which is refused without a message.
+        /// </summary>
+        private string checkSlaveId(string str)
+        {
+            byte id;
+            if (byte.TryParse(str, out id) && id >= 1 && id <= 127)
+            {
+                return id.ToString();
+            }
+            if (str != "")
+            {
+                MessageBox.Show("从站地址范围1-127", "ERROR");
+            }
+            return null;
         }
 
         private void ToolStripMenuItem_DeleteSlvClick(object sender, System.EventArgs e)
@@ -1155,12 +1197,11 @@ namespace IxsaNor
             sendBuffer[13] = 2;
 
             sendCount = 16;
-            sendFlag = 1;
-
             receiveCount = 0;
-            // Append mode is set before the wait, so every gateway's reply is collected and not
-            // just the last one.
+            // Append mode is set before the request is sent, so every gateway's reply is
+            // collected and not just the last one.
             receiveFlag = 2;
+            sendFlag = 1;
 
             MyTool.delay_ms(1000);
             sendFlag = 0;
@@ -1391,10 +1432,9 @@ namespace IxsaNor
                     for (readCount = 0; readCount <= 3; ++readCount)
                     {
                         sendCount = 24;
-                        sendFlag = 1;
-
                         receiveCount = 0;
                         receiveFlag = 1;
+                        sendFlag = 1;
 
                         int waitCount = 0;
                         // Each attempt waits about 150 ms in 1 ms sleeps for the receiver thread
@@ -1440,10 +1480,9 @@ namespace IxsaNor
                         for (readCount = 0; readCount <= 3; ++readCount)
                         {
                             sendCount = 24;
-                            sendFlag = 1;
-
                             receiveCount = 0;
                             receiveFlag = 1;
+                            sendFlag = 1;
 
                             int waitCount = 0;
                             while (receiveCount == 0)
@@ -1503,10 +1542,9 @@ namespace IxsaNor
                         for (readCount = 0; readCount <= 3; ++readCount)
                         {
                             sendCount = 24;
-                            sendFlag = 1;
-
                             receiveCount = 0;
                             receiveFlag = 1;
+                            sendFlag = 1;
 
                             int waitCount = 0;
                             while (receiveCount == 0)
@@ -1559,10 +1597,9 @@ namespace IxsaNor
                         for (readCount = 0; readCount <= 3; ++readCount)
                         {
                             sendCount = 24;
-                            sendFlag = 1;
-
                             receiveCount = 0;
                             receiveFlag = 1;
+                            sendFlag = 1;
 
                             int waitCount = 0;
                             while (receiveCount == 0)
@@ -2030,10 +2067,9 @@ namespace IxsaNor
                     for (writeCount = 0; writeCount <= 3; ++writeCount)
                     {
                         sendCount = wByteCount;
-                        sendFlag = 1;
-
                         receiveCount = 0;
                         receiveFlag = 1;
+                        sendFlag = 1;
 
                         int waitCount = 0;
                         while (receiveCount == 0)
@@ -2103,10 +2139,9 @@ namespace IxsaNor
                         for (writeCount = 0; writeCount <= 3; ++writeCount)
                         {
                             sendCount = wByteCount;
-                            sendFlag = 1;
-
                             receiveCount = 0;
                             receiveFlag = 1;
+                            sendFlag = 1;
 
                             int waitCount = 0;
                             while (receiveCount == 0)
@@ -2178,10 +2213,9 @@ namespace IxsaNor
                         for (writeCount = 0; writeCount <= 3; ++writeCount)
                         {
                             sendCount = wByteCount;
-                            sendFlag = 1;
-
                             receiveCount = 0;
                             receiveFlag = 1;
+                            sendFlag = 1;
 
                             int waitCount = 0;
                             while (receiveCount == 0)
@@ -2250,10 +2284,9 @@ namespace IxsaNor
                         for (writeCount = 0; writeCount <= 3; ++writeCount)
                         {
                             sendCount = wByteCount;
-                            sendFlag = 1;
-
                             receiveCount = 0;
                             receiveFlag = 1;
+                            sendFlag = 1;
 
                             int waitCount = 0;
                             while (receiveCount == 0)
@@ -2343,7 +2376,7 @@ namespace IxsaNor
             if (DialogResult.OK == openFileDialog_CfgFile.ShowDialog())
             {
                 string fileName = openFileDialog_CfgFile.FileName;
-                FileStream fStream = new FileStream(fileName, FileMode.Open);
+                FileStream fStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 BinaryReader fRead = new BinaryReader(fStream);
                 byte b1 = fRead.ReadByte();
                 byte b2 = fRead.ReadByte();
@@ -2396,7 +2429,8 @@ namespace IxsaNor
             {
                 this.netCardSelectFirst = false;
             }
-            else
+            // The prompt entry (index 0) is no card, so picking it again keeps the current one.
+            else if (this.comboBox_NetCard.SelectedIndex > 0)
             {
                 // 至少有一次切换键入，即选择了另一个IP地址
                 try

@@ -89,6 +89,22 @@ namespace IxsaNor.Tests
             Assert.True(Ui.Field<Thread>(form, "t1").IsAlive && Ui.Field<Thread>(form, "t2").IsAlive);
         }
 
+        /// <summary>Picking the prompt entry again keeps the card's socket and threads.</summary>
+        public static void ReselectPromptKeepsTheCard(object form, int port)
+        {
+            Ui.Run(() => Ui.Field<ComboBox>(form, "comboBox_NetCard").SelectedIndex = 0);
+            AssertBoundToLabCard(form, port);
+        }
+
+        /// <summary>
+        /// Holds the file open for reading with read sharing only, so that it opens only for
+        /// reading, as a read-only file does for a user (root could write a read-only file).
+        /// </summary>
+        public static IDisposable ReadOnly(string file)
+        {
+            return new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read);
+        }
+
         /// <summary>Ends a form's send and receive threads and closes its socket.</summary>
         public static void StopThreads(object form)
         {

@@ -33,6 +33,8 @@ namespace IxsaNor.Tests
             var form = Pn.Open(false);
             Assert.Equal(new[] { "1" }, Menu(form, null, "contextMenuStrip_AddSlave", "toolStripMenuItem_AddSlave", "1"));
             Assert.Equal(new[] { "1", "从站ID重复" }, Menu(form, null, "contextMenuStrip_AddSlave", "toolStripMenuItem_AddSlave", "1"));
+            Assert.Equal(new[] { "1" }, Menu(form, null, "contextMenuStrip_AddSlave", "toolStripMenuItem_AddSlave", ""));
+            Assert.Equal(new[] { "1", "从站地址范围1-127" }, Menu(form, null, "contextMenuStrip_AddSlave", "toolStripMenuItem_AddSlave", "abc"));
             Menu(form, null, "contextMenuStrip_AddSlave", "toolStripMenuItem_AddSlave", "2");
             foreach (string item in new[] { "toolStripMenuItem_AddRPDO", "toolStripMenuItem_AddTPDO", "toolStripMenuItem_AddUpSDO", "toolStripMenuItem_AddDnSDO" })
             {
@@ -40,12 +42,23 @@ namespace IxsaNor.Tests
             }
             Assert.Equal(new[] { "网关参数", "1", "1/RPDO", "1/TPDO", "1/Upload SDO", "1/Download SDO", "2" }, Pn.Tree(form));
 
+            Assert.Equal(new[] { "1", "从站ID重复" }, Menu(form, Pn.Node(form, 1), "contextMenuStrip_AddPsdo", "toolStripMenuItem_ModifySlv", "02"));
+            Assert.Equal(new[] { "1", "从站地址范围1-127" }, Menu(form, Pn.Node(form, 1), "contextMenuStrip_AddPsdo", "toolStripMenuItem_ModifySlv", "128"));
+            Menu(form, Pn.Node(form, 1), "contextMenuStrip_AddPsdo", "toolStripMenuItem_ModifySlv", "");
+            Assert.Equal("1", Pn.Node(form, 1).Text);
             Menu(form, Pn.Node(form, 1), "contextMenuStrip_AddPsdo", "toolStripMenuItem_ModifySlv", "7");
             Menu(form, Pn.Node(form, 1, 1), "contextMenuStrip_DeletePsdo", "toolStripMenuItem_DeletePsdo");
             Menu(form, Pn.Node(form, 2), "contextMenuStrip_AddPsdo", "toolStripMenuItem_DeleteSlv");
             Ui.Run(() => Ui.Field<TreeView>(form, "treeView_Slave").SelectedNode = Pn.Node(form, 0));
             Ui.Run(() => Ui.Field<ToolStripMenuItem>(form, "toolStripMenuItem_DeleteSlv").PerformClick());
             Assert.Equal(new[] { "网关参数", "7", "7/RPDO", "7/Upload SDO", "7/Download SDO" }, Pn.Tree(form));
+
+            // The configuration holds 20 slaves: a 21st is refused before its ID is asked for.
+            var slaves = Enumerable.Range(1, 20).Select(i => (byte)i).ToArray();
+            Ui.Run(() => Ui.Call(form, "transParmToWin", Pn.Parm(Pn.Gateway(), slaves, new PdoStruct[0], new SdoStruct[0])));
+            Assert.Equal(new[] { "从站数量最多20个" }, Menu(form, null, "contextMenuStrip_AddSlave", "toolStripMenuItem_AddSlave", "21"));
+            Assert.Equal("21", Ui.Answers.Dequeue());
+            Assert.Equal(21, Pn.Tree(form).Length);
         }
 
         [Fact]
@@ -177,7 +190,10 @@ namespace IxsaNor.Tests
 
                 var form = Pn.Open(false);
                 Ui.Answers.Enqueue(lab.File("saved.cfg"));
-                Pn.Click(form, "button_ReadCfg");
+                using (Lab.ReadOnly(lab.File("saved.cfg")))
+                {
+                    Pn.Click(form, "button_ReadCfg");
+                }
                 Assert.Equal(new[] { "网关参数", "1", "1/RPDO", "1/Upload SDO", "2", "2/TPDO", "2/Download SDO", "2/Upload SDO" }, Pn.Tree(form));
                 Assert.Equal(Pn.Config(saved), Pn.Config(form));
                 Assert.Equal(new[] { "30000", "10.66.0.21" }, Pn.Grid(form).Take(2));

@@ -21,6 +21,7 @@ namespace IxsaNor.Tests
         {
             var form = Pn.Open(true);
             Lab.AssertBoundToLabCard(form, 10007);
+            Lab.ReselectPromptKeepsTheCard(form, 10007);
             Lab.StopThreads(form);
         }
 
