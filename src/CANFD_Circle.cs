@@ -73,7 +73,7 @@ namespace IxsaNor
 
         /// <summary>
         /// This runs on a serial worker thread. It appends at receiveCount, so each request must
-        /// reset receiveCount to 0 before its reply is counted.
+        /// reset receiveCount to 0 before it is written, or a quick reply is counted and lost.
         /// </summary>
         private void SerialPort_CfgDataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
@@ -177,11 +177,10 @@ namespace IxsaNor
                 sendBuffer[6] = Convert.ToByte((us >> 8) & 0xFF);
                 sendBuffer[7] = Convert.ToByte((us >> 0) & 0xFF);
                 sendCount = 8;
-                sendFlag = 1;
-                serialPort_Cfg.Write(sendBuffer, 0, sendCount);
-
                 receiveCount = 0;
                 receiveFlag = 1;
+                sendFlag = 1;
+                serialPort_Cfg.Write(sendBuffer, 0, sendCount);
                 UInt32 t1 = 0;
                 // Polls in 1 ms sleeps for at most 600 rounds, so a reply gets at least about 600
                 // ms. Sleep granularity can make the wait longer.
@@ -222,11 +221,10 @@ namespace IxsaNor
                 sendBuffer[6] = Convert.ToByte((us >> 8) & 0xFF);
                 sendBuffer[7] = Convert.ToByte((us >> 0) & 0xFF);
                 sendCount = 8;
-                sendFlag = 1;
-                serialPort_Cfg.Write(sendBuffer, 0, sendCount);
-
                 receiveCount = 0;
                 receiveFlag = 1;
+                sendFlag = 1;
+                serialPort_Cfg.Write(sendBuffer, 0, sendCount);
                 UInt32 t1 = 0;
                 while (receiveCount < 13)
                 {
@@ -262,9 +260,9 @@ namespace IxsaNor
             { MessageBox.Show("请打开串口！", "Error"); return; }
             if (comboBox_Device.Text.Trim() == "SG-CanCircle")
             {
-                UInt32 temp = Convert.ToUInt32(textBox_Baud.Text.Trim());
-                // The nominal rate must be 5000..1000000. An out-of-range value resets the box to
-                // 20000 and sends nothing.
+                UInt32.TryParse(textBox_Baud.Text.Trim(), out UInt32 temp);
+                // The nominal rate must be 5000..1000000. An out-of-range value, or text that is no
+                // number and so reads as 0, resets the box to 20000 and sends nothing.
                 if (temp < 5000 || temp > 1000000)
                 {
                     MessageBox.Show("波特率范围5000-1000000bps", "Error");
@@ -290,11 +288,10 @@ namespace IxsaNor
                 sendBuffer[12] = Convert.ToByte((crc >> 0) & 0xFF);
 
                 sendCount = 13;
-                sendFlag = 1;
-                serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
-
                 receiveCount = 0;
                 receiveFlag = 1;
+                sendFlag = 1;
+                serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
                 UInt32 t1 = 0;
                 while (receiveCount < 7)
                 {
@@ -313,14 +310,14 @@ namespace IxsaNor
             }
             else if (comboBox_Device.Text.Trim() == "SG-CanFdCircle")
             {
-                UInt32 temp = Convert.ToUInt32(textBox_Baud.Text.Trim());
+                UInt32.TryParse(textBox_Baud.Text.Trim(), out UInt32 temp);
                 if (temp < 5000 || temp > 1000000)
                 {
                     MessageBox.Show("波特率范围5000-1000000bps", "Error");
                     textBox_Baud.Text = "20000";
                     return;
                 }
-                UInt32 temp1 = Convert.ToUInt32(textBox_DataBaud.Text.Trim());
+                UInt32.TryParse(textBox_DataBaud.Text.Trim(), out UInt32 temp1);
                 // The data rate allows up to 5000000, above the 1000000 nominal limit.
                 if (temp1 < 5000 || temp1 > 5000000)
                 {
@@ -351,11 +348,10 @@ namespace IxsaNor
                 sendBuffer[16] = Convert.ToByte((crc >> 0) & 0xFF);
 
                 sendCount = 17;
-                sendFlag = 1;
-                serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
-
                 receiveCount = 0;
                 receiveFlag = 1;
+                sendFlag = 1;
+                serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
                 UInt32 t1 = 0;
                 while (receiveCount < 8)
                 {
@@ -385,7 +381,7 @@ namespace IxsaNor
             string strPath = openFileDialog_NewBin.FileName;
             // FileMode.Open requires an existing file. The whole file is loaded into BinBuf before
             // anything is sent.
-            BinaryReader br1 = new BinaryReader(new FileStream(strPath, FileMode.Open));
+            BinaryReader br1 = new BinaryReader(new FileStream(strPath, FileMode.Open, FileAccess.Read));
             Int64 fileLen = br1.BaseStream.Length;
             // The length is rounded up to whole 256-byte blocks. A 1000-byte file becomes 1024
             // bytes, and the 24 extra bytes are filled with 0xFF.
@@ -437,11 +433,10 @@ namespace IxsaNor
                 for (k = 0; k <= 3; ++k)
                 {
                     sendCount = 263;
-                    sendFlag = 1;
-                    serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
-
                     receiveCount = 0;
                     receiveFlag = 1;
+                    sendFlag = 1;
+                    serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
                     UInt32 t1 = 0;
                     while (receiveCount < 6)
                     {

@@ -120,6 +120,8 @@ namespace IxsaNor.Tests
                 SetText(form, "textBox_DataBaud", "6000000");
                 Assert.Equal(new[] { "波特率范围5000-5000000bps" }, Click(form, "button_Set"));
                 Assert.Equal("20000", Text(form, "textBox_DataBaud"));
+                SetText(form, "textBox_DataBaud", "abc");
+                Assert.Equal(new[] { "波特率范围5000-5000000bps" }, Click(form, "button_Set"));
 
                 Ui.Run(() => Ui.Field<ComboBox>(form, "comboBox_Device").SelectedIndex = 0);
                 SetText(form, "textBox_Baud", "125000");
@@ -127,6 +129,8 @@ namespace IxsaNor.Tests
                 SetText(form, "textBox_Baud", "4000");
                 Assert.Equal(new[] { "波特率范围5000-1000000bps" }, Click(form, "button_Set"));
                 Assert.Equal("20000", Text(form, "textBox_Baud"));
+                SetText(form, "textBox_Baud", "");
+                Assert.Equal(new[] { "波特率范围5000-1000000bps" }, Click(form, "button_Set"));
                 Click(form, "button_Get");
                 Assert.Equal("125000", Text(form, "textBox_Baud"));
                 Click(form, "button_OpenCom");
@@ -143,7 +147,10 @@ namespace IxsaNor.Tests
                 var form = OpenPort(lab.StartSerial(), 0);
 
                 Ui.Answers.Enqueue(lab.File("new.SgEle"));
-                Assert.Equal(new[] { "固件升级成功" }, Click(form, "button_Update"));
+                using (Lab.ReadOnly(lab.File("new.SgEle")))
+                {
+                    Assert.Equal(new[] { "固件升级成功" }, Click(form, "button_Update"));
+                }
                 Assert.Equal(firmware.Concat(Enumerable.Repeat((byte)0xFF, 168)), File.ReadAllBytes(lab.File("image.bin")));
 
                 Click(form, "button_OpenCom");
