@@ -139,10 +139,10 @@ namespace IxsaNor
             sendCount = 15;
 
 
-			sendFlag = 1;
-
 			receiveCount = 0;
 			receiveFlag = 2;
+
+			sendFlag = 1;
 
 			Thread.Sleep(1000);
 
@@ -219,7 +219,7 @@ namespace IxsaNor
 					{
 						string newBinFile = openFileDialog_NewBin.FileName;
 
-						BinaryReader Reader = new BinaryReader(new FileStream(@newBinFile, FileMode.Open));
+						BinaryReader Reader = new BinaryReader(new FileStream(@newBinFile, FileMode.Open, FileAccess.Read));
 						UInt64 fileSize = (UInt64)Reader.BaseStream.Length;
 						if (fileSize % 256 != 0)
 						{
@@ -266,9 +266,9 @@ namespace IxsaNor
 							while (retryCnt <= 3)
 							{
 								sendCount = 256 + 12 + 14;
-								sendFlag = 1;
 								receiveCount = 0;
 								receiveFlag = 1;
+								sendFlag = 1;
 
 								UInt32 count = 0;
 								while (receiveCount < 11)
@@ -311,8 +311,8 @@ namespace IxsaNor
 								}
 							}
 						}
+                        MessageBox.Show("固件异常", "ERROR");
                     }
-                    MessageBox.Show("固件异常", "ERROR");
                     return;
 				}
 			}
@@ -349,7 +349,7 @@ namespace IxsaNor
             {
                 netCardSelectFirst = false;
             }
-            else
+            else if (comboBox_NetCard.SelectedIndex > 0)//0 is the prompt, no card
             {
 
                 try

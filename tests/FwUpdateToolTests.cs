@@ -41,6 +41,7 @@ namespace IxsaNor.Tests
         {
             var form = Open("PN_H750");
             Lab.AssertBoundToLabCard(form, 10008);
+            Lab.ReselectPromptKeepsTheCard(form, 10008);
             Lab.StopThreads(form);
         }
 
@@ -85,7 +86,10 @@ namespace IxsaNor.Tests
                 var form = Open("PN_H750");
                 Search(form);
 
-                Assert.Equal(new[] { "固件升级成功" }, Update(form, 0, lab.File("new.SgEle")));
+                using (Lab.ReadOnly(lab.File("new.SgEle")))
+                {
+                    Assert.Equal(new[] { "固件升级成功" }, Update(form, 0, lab.File("new.SgEle")));
+                }
                 var expected = firmware.Concat(Enumerable.Repeat((byte)0xFF, 68)).ToArray();
                 Assert.Equal(expected, File.ReadAllBytes(lab.File("026600000001.bin")));
                 Assert.False(File.Exists(lab.File("026600000002.bin")));
@@ -104,7 +108,7 @@ namespace IxsaNor.Tests
                 Search(form);
 
                 Assert.Equal(new[] { "未选中设备" }, Ui.Click(() => Ui.Field<Button>(form, "button_Update").PerformClick()));
-                Assert.Equal(new[] { "固件异常" }, Update(form, 1, null));
+                Assert.Empty(Update(form, 1, null));
                 lab.Stop();
                 Assert.Equal(new[] { "固件升级失败" }, Update(form, 1, lab.File("new.SgEle")));
                 Lab.StopThreads(form);
