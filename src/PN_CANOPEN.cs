@@ -89,14 +89,14 @@ namespace IxsaNor
 
         /// <summary>
         /// Values go into request byte 15, and search replies echo the code at byte 1. The implicit
-        /// members follow _SEARCH, so ReadConfig is 0x02 and _CFG_DEV is 0x03. Inserting a member
-        /// changes the codes sent.
+        /// members follow Search, so ReadConfig is 0x02 and ConfigDevice is 0x03. Inserting a
+        /// member changes the codes sent.
         /// </summary>
-        enum COMMAND_ : byte
+        enum Command : byte
         {
-            _SEARCH = 0x01,
+            Search = 0x01,
             ReadConfig,
-            _CFG_DEV,
+            ConfigDevice,
 
             ConfigSlave = 0x11,
         }
@@ -105,12 +105,12 @@ namespace IxsaNor
         /// Values go into request byte 22 and must come back in reply byte 8. Gateway is 1, and the
         /// list kinds are 2, 3 and 4 in the order declared.
         /// </summary>
-        enum PARM_ : byte
+        enum Parm : byte
         {
             Gateway = 0x01,
-            _SLV_LIST,
-            _PDO_LIST,
-            _SDO_LIST,
+            SlaveList,
+            PdoList,
+            SdoList,
 
         }
         #endregion
@@ -271,8 +271,8 @@ namespace IxsaNor
         private int sendFlag = 0;
         /// <summary>
         /// Request layout. Bytes 0..11 and 14 are a fixed header set in the constructor. Bytes
-        /// 12..13 hold the big-endian count of bytes from 14 to the end. Byte 15 is the COMMAND_
-        /// code, 16..21 the target MAC, 22 the PARM_ code and 23 the first list index. List packets
+        /// 12..13 hold the big-endian count of bytes from 14 to the end. Byte 15 is the Command
+        /// code, 16..21 the target MAC, 22 the Parm code and 23 the first list index. List packets
         /// then carry the item count at 24, the last-packet flag at 25 and the items from 28. The
         /// gateway packet instead carries GwStruct from 24.
         /// </summary>
@@ -285,7 +285,7 @@ namespace IxsaNor
         /// </summary>
         private int receiveFlag = 0;
         /// <summary>
-        /// Reply layout used by the read and write handlers. Byte 8 echoes the PARM_ code, byte 9
+        /// Reply layout used by the read and write handlers. Byte 8 echoes the Parm code, byte 9
         /// the first list index and byte 10 the item count. Byte 11 is 0xFF on the last packet, and
         /// data starts at 12. Search replies are 34-byte records instead.
         /// </summary>
@@ -1192,7 +1192,7 @@ namespace IxsaNor
         {
             // Search request: the length field 0x0002 covers bytes 14 and 15, so 16 bytes are
             // sent.
-            sendBuffer[15] = (byte)COMMAND_._SEARCH;
+            sendBuffer[15] = (byte)Command.Search;
             sendBuffer[12] = 0;
             sendBuffer[13] = 2;
 
@@ -1230,7 +1230,7 @@ namespace IxsaNor
                     buf[j] = receiveBuffer[34 * i + j];
                 }
                 // Byte 1 must echo the search code; other records are skipped.
-                if (buf[1] != (byte)COMMAND_._SEARCH)
+                if (buf[1] != (byte)Command.Search)
                 {
                     continue;
                 }
@@ -1404,7 +1404,7 @@ namespace IxsaNor
                     // Read requests are 24 bytes, since length 10 covers bytes 14..23.
                     sendBuffer[12] = 0;
                     sendBuffer[13] = 10;
-                    sendBuffer[15] = (byte)COMMAND_.ReadConfig;
+                    sendBuffer[15] = (byte)Command.ReadConfig;
                     for (int j = 0; j < 6; ++j)
                     {
                         // The six hex pairs become request bytes 16..21, which select one gateway
@@ -1426,7 +1426,7 @@ namespace IxsaNor
 
                     int readCount = 0;
                     //读网关
-                    sendBuffer[22] = (byte)PARM_.Gateway;
+                    sendBuffer[22] = (byte)Parm.Gateway;
                     // Up to four attempts, readCount 0..3. A successful break leaves readCount at
                     // 3 or less, so it reaches 4 only after four failures.
                     for (readCount = 0; readCount <= 3; ++readCount)
@@ -1451,7 +1451,7 @@ namespace IxsaNor
                         receiveFlag = 0;
                         if (receiveCount > 0)
                         {
-                            // A datagram is accepted only if byte 8 echoes the requested PARM_
+                            // A datagram is accepted only if byte 8 echoes the requested Parm
                             // code. Anything else counts as a failed attempt.
                             if (receiveBuffer[8] == sendBuffer[22])
                             {
@@ -1468,7 +1468,7 @@ namespace IxsaNor
                     }
 
                     //读slv
-                    sendBuffer[22] = (byte)PARM_._SLV_LIST;
+                    sendBuffer[22] = (byte)Parm.SlaveList;
                     byte n = 0;
                     bool stopRd = false;
                     while (true)
@@ -1533,7 +1533,7 @@ namespace IxsaNor
                     }
 
                     //读pdo
-                    sendBuffer[22] = (byte)PARM_._PDO_LIST;
+                    sendBuffer[22] = (byte)Parm.PdoList;
                     byte p = 0;
                     stopRd = false;
                     while (true)
@@ -1588,7 +1588,7 @@ namespace IxsaNor
                     }
 
                     //读sdo
-                    sendBuffer[22] = (byte)PARM_._SDO_LIST;
+                    sendBuffer[22] = (byte)Parm.SdoList;
                     byte s = 0;
                     stopRd = false;
                     while (true)
@@ -2036,7 +2036,7 @@ namespace IxsaNor
                     //解析mac地址
                     string macStr = System.Text.Encoding.UTF8.GetString(ch, 0, 17);
                     string[] arrayA = macStr.Split(':');
-                    sendBuffer[15] = (byte)COMMAND_._CFG_DEV;
+                    sendBuffer[15] = (byte)Command.ConfigDevice;
                     //mac转成16进制存入sendBuffer
                     for (int j = 0; j < 6; ++j)
                     {
@@ -2049,8 +2049,8 @@ namespace IxsaNor
                     int writeCount = 0;
                     int wByteCount = 0;
                     //写网关
-                    sendBuffer[22] = (byte)PARM_.Gateway;
-                    // Gateway parameters start at byte 24, right after the PARM_ code, with no
+                    sendBuffer[22] = (byte)Parm.Gateway;
+                    // Gateway parameters start at byte 24, right after the Parm code, with no
                     // list header.
                     wByteCount = 24;
 
@@ -2099,7 +2099,7 @@ namespace IxsaNor
                     }
 
                     //写slv
-                    sendBuffer[22] = (byte)PARM_._SLV_LIST;
+                    sendBuffer[22] = (byte)Parm.SlaveList;
                     byte n = 0;
                     // This is a do-while, so an empty list still goes out as one packet with count
                     // 0 and the last-packet flag.
@@ -2178,7 +2178,7 @@ namespace IxsaNor
                     while (n < parm.slvNum);
 
                     //写pdo
-                    sendBuffer[22] = (byte)PARM_._PDO_LIST;
+                    sendBuffer[22] = (byte)Parm.PdoList;
                     byte p = 0;
                     do
                     {
@@ -2249,7 +2249,7 @@ namespace IxsaNor
                     while (p < parm.pdoNum);
 
                     //写sdo
-                    sendBuffer[22] = (byte)PARM_._SDO_LIST;
+                    sendBuffer[22] = (byte)Parm.SdoList;
                     byte s = 0;
                     do
                     {
