@@ -375,8 +375,8 @@ namespace IxsaNor
         private System.Windows.Forms.ComboBox comboBox_NetCard;
         private System.Windows.Forms.Label label1;
 
-        private System.Threading.Thread t1 = null;
-        private System.Threading.Thread t2 = null;
+        private System.Threading.Thread sendThread = null;
+        private System.Threading.Thread receiveThread = null;
 
         private bool netCardSelectFirst = true;
 

@@ -60,11 +60,11 @@ namespace IxsaNor
         private void createSendReceiveThread()
         {
 
-            t1 = new Thread(new ThreadStart(sendMsg));
-            t1.Start();
+            sendThread = new Thread(new ThreadStart(sendMsg));
+            sendThread.Start();
 
-            t2 = new Thread(new ThreadStart(receiveMsg));
-            t2.Start();
+            receiveThread = new Thread(new ThreadStart(receiveMsg));
+            receiveThread.Start();
         }
         private void sendMsg()
         {
@@ -120,8 +120,8 @@ namespace IxsaNor
         {
             try
             {
-                t1.Abort();
-                t2.Abort();
+                sendThread.Abort();
+                receiveThread.Abort();
 
                 udpSocket.Close();
             }
@@ -354,8 +354,8 @@ namespace IxsaNor
 
                 try
                 {
-                    t1.Abort();
-                    t2.Abort();
+                    sendThread.Abort();
+                    receiveThread.Abort();
 
                     udpSocket.Close();
                 }

@@ -260,8 +260,8 @@ namespace IxsaNor
         //布置sockt相关
         bool dataGridView_MasterRefresh = true; //当写dataGridView_Master时暂停事件响应
 
-        private Thread t1 = null;
-        private Thread t2 = null;
+        private Thread sendThread = null;
+        private Thread receiveThread = null;
 
         private bool netCardSelectFirst = true;
         /// <summary>
@@ -296,16 +296,16 @@ namespace IxsaNor
         private void createSendReceiveThread()
         {
             //创建发送数据线程
-            t1 = new Thread(new ThreadStart(sendMsg));
+            sendThread = new Thread(new ThreadStart(sendMsg));
 
             //启动发送线程
-            t1.Start();
+            sendThread.Start();
 
             //创建接收数据线程
-            t2 = new Thread(new ThreadStart(receiveMsg));
+            receiveThread = new Thread(new ThreadStart(receiveMsg));
 
             //启动接收线程
-            t2.Start();
+            receiveThread.Start();
         }
         //循环发送消息方法
         private void sendMsg()
@@ -974,8 +974,8 @@ namespace IxsaNor
         {
             try
             {
-                t1.Abort();
-                t2.Abort();
+                sendThread.Abort();
+                receiveThread.Abort();
                 udpSocket.Close();
             }
             catch (Exception)
@@ -2438,8 +2438,8 @@ namespace IxsaNor
                     // Stops the previous threads and closes the previous socket before binding the
                     // same port again. On the first real selection these are still null, and the
                     // exception is ignored.
-                    t1.Abort();
-                    t2.Abort();
+                    sendThread.Abort();
+                    receiveThread.Abort();
                     udpSocket.Close();
                 }
                 catch (Exception)

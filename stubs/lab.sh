@@ -7,7 +7,7 @@
 #   their broadcasts to 255.255.255.255 stay in the namespace, where the stand-ins listen;
 # - builds ttyshim.so and preloads it, so that Mono's SerialPort can open a pseudo-terminal.
 # - sets MONO_THREADS_SUSPEND=hybrid where none is set: with Mono's preemptive suspend, aborting
-#   the forms' busy send thread (t1) crashes the runtime; hybrid suspend aborts it cleanly.
+#   the forms' busy sendThread crashes the runtime; hybrid suspend aborts it cleanly.
 # What an earlier call set up is reused.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)

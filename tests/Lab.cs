@@ -86,7 +86,7 @@ namespace IxsaNor.Tests
             var cards = Ui.Run(() => Ui.Field<ComboBox>(form, "comboBox_NetCard").Items.Cast<object>().Skip(1).ToArray());
             Assert.Equal(new object[] { "10.66.0.1(lab0)" }, cards);
             Assert.Equal(new IPEndPoint(IPAddress.Parse("10.66.0.1"), port), Ui.Field<Socket>(form, "udpSocket").LocalEndPoint);
-            Assert.True(Ui.Field<Thread>(form, "t1").IsAlive && Ui.Field<Thread>(form, "t2").IsAlive);
+            Assert.True(Ui.Field<Thread>(form, "sendThread").IsAlive && Ui.Field<Thread>(form, "receiveThread").IsAlive);
         }
 
         /// <summary>Picking the prompt entry again keeps the card's socket and threads.</summary>
@@ -108,8 +108,8 @@ namespace IxsaNor.Tests
         /// <summary>Ends a form's send and receive threads and closes its socket.</summary>
         public static void StopThreads(object form)
         {
-            Ui.Field<Thread>(form, "t1").Abort();
-            Ui.Field<Thread>(form, "t2").Abort();
+            Ui.Field<Thread>(form, "sendThread").Abort();
+            Ui.Field<Thread>(form, "receiveThread").Abort();
             Ui.Field<Socket>(form, "udpSocket").Close();
         }
     }
