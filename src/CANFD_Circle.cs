@@ -173,21 +173,21 @@ namespace IxsaNor
                 sendBuffer[3] = 0;
                 sendBuffer[4] = 0;
                 sendBuffer[5] = 2;
-                ushort us = MyTool.modbusCrc(6, sendBuffer);
-                sendBuffer[6] = Convert.ToByte((us >> 8) & 0xFF);
-                sendBuffer[7] = Convert.ToByte((us >> 0) & 0xFF);
+                ushort crc = MyTool.modbusCrc(6, sendBuffer);
+                sendBuffer[6] = Convert.ToByte((crc >> 8) & 0xFF);
+                sendBuffer[7] = Convert.ToByte((crc >> 0) & 0xFF);
                 sendCount = 8;
                 receiveCount = 0;
                 receiveFlag = 1;
                 sendFlag = 1;
                 serialPort_Cfg.Write(sendBuffer, 0, sendCount);
-                UInt32 t1 = 0;
+                UInt32 waitCount = 0;
                 // Polls in 1 ms sleeps for at most 600 rounds, so a reply gets at least about 600
                 // ms. Sleep granularity can make the wait longer.
                 while (receiveCount < 9)
                 {
                     System.Threading.Thread.Sleep(1);
-                    if (++t1 >= 600)
+                    if (++waitCount >= 600)
                         break;
                 }
                 sendFlag = 0;
@@ -198,12 +198,11 @@ namespace IxsaNor
                 {
                     // The reply is 9 bytes: address, function, byte count, 4 value bytes and 2 CRC
                     // bytes. The value is big-endian at bytes 3..6, so 00 00 4E 20 gives 20000.
-                    UInt32 tt = 0;
-                    tt = Convert.ToUInt32(receiveBuffer[3]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[4]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[5]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[6]); tt <<= 0;
-                    textBox_Baud.Text = Convert.ToString(tt);
+                    UInt32 baud = Convert.ToUInt32(receiveBuffer[3]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[4]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[5]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[6]); baud <<= 0;
+                    textBox_Baud.Text = Convert.ToString(baud);
                     MessageBox.Show("波特率获取成功！", "SUCCESS");
                 }
             }
@@ -217,19 +216,19 @@ namespace IxsaNor
                 sendBuffer[3] = 0;
                 sendBuffer[4] = 0;
                 sendBuffer[5] = 4;
-                ushort us = MyTool.modbusCrc(6, sendBuffer);
-                sendBuffer[6] = Convert.ToByte((us >> 8) & 0xFF);
-                sendBuffer[7] = Convert.ToByte((us >> 0) & 0xFF);
+                ushort crc = MyTool.modbusCrc(6, sendBuffer);
+                sendBuffer[6] = Convert.ToByte((crc >> 8) & 0xFF);
+                sendBuffer[7] = Convert.ToByte((crc >> 0) & 0xFF);
                 sendCount = 8;
                 receiveCount = 0;
                 receiveFlag = 1;
                 sendFlag = 1;
                 serialPort_Cfg.Write(sendBuffer, 0, sendCount);
-                UInt32 t1 = 0;
+                UInt32 waitCount = 0;
                 while (receiveCount < 13)
                 {
                     System.Threading.Thread.Sleep(1);
-                    if (++t1 >= 600)
+                    if (++waitCount >= 600)
                         break;
                 }
                 sendFlag = 0;
@@ -238,32 +237,31 @@ namespace IxsaNor
                     MessageBox.Show("波特率获取失败(" + receiveCount.ToString() + ")，请重试", "ERROR");
                 else
                 {
-                    UInt32 tt = 0;
-                    tt = Convert.ToUInt32(receiveBuffer[3]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[4]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[5]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[6]); tt <<= 0;
-                    textBox_Baud.Text = Convert.ToString(tt);
-                    tt = Convert.ToUInt32(receiveBuffer[7]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[8]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[9]); tt <<= 8;
-                    tt |= Convert.ToUInt32(receiveBuffer[10]); tt <<= 0;
-                    textBox_DataBaud.Text = Convert.ToString(tt);
+                    UInt32 baud = Convert.ToUInt32(receiveBuffer[3]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[4]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[5]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[6]); baud <<= 0;
+                    textBox_Baud.Text = Convert.ToString(baud);
+                    baud = Convert.ToUInt32(receiveBuffer[7]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[8]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[9]); baud <<= 8;
+                    baud |= Convert.ToUInt32(receiveBuffer[10]); baud <<= 0;
+                    textBox_DataBaud.Text = Convert.ToString(baud);
                     MessageBox.Show("波特率获取成功！", "SUCCESS");
                 }
             }
         }
 
-        private void Button_CanCricleSetClick(object sender, EventArgs e)
+        private void Button_CanCircleSetClick(object sender, EventArgs e)
         {
             if (serialPort_Cfg.IsOpen == false)
             { MessageBox.Show("请打开串口！", "Error"); return; }
             if (comboBox_Device.Text.Trim() == "SG-CanCircle")
             {
-                UInt32.TryParse(textBox_Baud.Text.Trim(), out UInt32 temp);
+                UInt32.TryParse(textBox_Baud.Text.Trim(), out UInt32 baud);
                 // The nominal rate must be 5000..1000000. An out-of-range value, or text that is no
                 // number and so reads as 0, resets the box to 20000 and sends nothing.
-                if (temp < 5000 || temp > 1000000)
+                if (baud < 5000 || baud > 1000000)
                 {
                     MessageBox.Show("波特率范围5000-1000000bps", "Error");
                     textBox_Baud.Text = "20000";
@@ -279,10 +277,10 @@ namespace IxsaNor
                 sendBuffer[4] = 0;
                 sendBuffer[5] = 2;
                 sendBuffer[6] = 4;
-                sendBuffer[7] = Convert.ToByte((temp >> (8 * 3)) & 0xFF);
-                sendBuffer[8] = Convert.ToByte((temp >> (8 * 2)) & 0xFF);
-                sendBuffer[9] = Convert.ToByte((temp >> (8 * 1)) & 0xFF);
-                sendBuffer[10] = Convert.ToByte((temp >> (8 * 0)) & 0xFF);
+                sendBuffer[7] = Convert.ToByte((baud >> (8 * 3)) & 0xFF);
+                sendBuffer[8] = Convert.ToByte((baud >> (8 * 2)) & 0xFF);
+                sendBuffer[9] = Convert.ToByte((baud >> (8 * 1)) & 0xFF);
+                sendBuffer[10] = Convert.ToByte((baud >> (8 * 0)) & 0xFF);
                 ushort crc = MyTool.modbusCrc(11, sendBuffer);
                 sendBuffer[11] = Convert.ToByte((crc >> 8) & 0xFF);
                 sendBuffer[12] = Convert.ToByte((crc >> 0) & 0xFF);
@@ -292,11 +290,11 @@ namespace IxsaNor
                 receiveFlag = 1;
                 sendFlag = 1;
                 serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
-                UInt32 t1 = 0;
+                UInt32 waitCount = 0;
                 while (receiveCount < 7)
                 {
                     System.Threading.Thread.Sleep(1);
-                    if (++t1 >= 600)
+                    if (++waitCount >= 600)
                         break;
                 }
                 sendFlag = 0;
@@ -310,16 +308,16 @@ namespace IxsaNor
             }
             else if (comboBox_Device.Text.Trim() == "SG-CanFdCircle")
             {
-                UInt32.TryParse(textBox_Baud.Text.Trim(), out UInt32 temp);
-                if (temp < 5000 || temp > 1000000)
+                UInt32.TryParse(textBox_Baud.Text.Trim(), out UInt32 baud);
+                if (baud < 5000 || baud > 1000000)
                 {
                     MessageBox.Show("波特率范围5000-1000000bps", "Error");
                     textBox_Baud.Text = "20000";
                     return;
                 }
-                UInt32.TryParse(textBox_DataBaud.Text.Trim(), out UInt32 temp1);
+                UInt32.TryParse(textBox_DataBaud.Text.Trim(), out UInt32 dataBaud);
                 // The data rate allows up to 5000000, above the 1000000 nominal limit.
-                if (temp1 < 5000 || temp1 > 5000000)
+                if (dataBaud < 5000 || dataBaud > 5000000)
                 {
                     MessageBox.Show("波特率范围5000-5000000bps", "Error");
                     textBox_DataBaud.Text = "20000";
@@ -335,14 +333,14 @@ namespace IxsaNor
                 sendBuffer[4] = 0;
                 sendBuffer[5] = 4;
                 sendBuffer[6] = 8;
-                sendBuffer[7] = Convert.ToByte((temp >> (8 * 3)) & 0xFF);
-                sendBuffer[8] = Convert.ToByte((temp >> (8 * 2)) & 0xFF);
-                sendBuffer[9] = Convert.ToByte((temp >> (8 * 1)) & 0xFF);
-                sendBuffer[10] = Convert.ToByte((temp >> (8 * 0)) & 0xFF);
-                sendBuffer[11] = Convert.ToByte((temp1 >> (8 * 3)) & 0xFF);
-                sendBuffer[12] = Convert.ToByte((temp1 >> (8 * 2)) & 0xFF);
-                sendBuffer[13] = Convert.ToByte((temp1 >> (8 * 1)) & 0xFF);
-                sendBuffer[14] = Convert.ToByte((temp1 >> (8 * 0)) & 0xFF);
+                sendBuffer[7] = Convert.ToByte((baud >> (8 * 3)) & 0xFF);
+                sendBuffer[8] = Convert.ToByte((baud >> (8 * 2)) & 0xFF);
+                sendBuffer[9] = Convert.ToByte((baud >> (8 * 1)) & 0xFF);
+                sendBuffer[10] = Convert.ToByte((baud >> (8 * 0)) & 0xFF);
+                sendBuffer[11] = Convert.ToByte((dataBaud >> (8 * 3)) & 0xFF);
+                sendBuffer[12] = Convert.ToByte((dataBaud >> (8 * 2)) & 0xFF);
+                sendBuffer[13] = Convert.ToByte((dataBaud >> (8 * 1)) & 0xFF);
+                sendBuffer[14] = Convert.ToByte((dataBaud >> (8 * 0)) & 0xFF);
                 ushort crc = MyTool.modbusCrc(15, sendBuffer);
                 sendBuffer[15] = Convert.ToByte((crc >> 8) & 0xFF);
                 sendBuffer[16] = Convert.ToByte((crc >> 0) & 0xFF);
@@ -352,11 +350,11 @@ namespace IxsaNor
                 receiveFlag = 1;
                 sendFlag = 1;
                 serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
-                UInt32 t1 = 0;
+                UInt32 waitCount = 0;
                 while (receiveCount < 8)
                 {
                     System.Threading.Thread.Sleep(1);
-                    if (++t1 >= 600)
+                    if (++waitCount >= 600)
                         break;
                 }
                 sendFlag = 0;
@@ -381,18 +379,18 @@ namespace IxsaNor
             string strPath = openFileDialog_NewBin.FileName;
             // FileMode.Open requires an existing file. The whole file is loaded into BinBuf before
             // anything is sent.
-            BinaryReader br1 = new BinaryReader(new FileStream(strPath, FileMode.Open, FileAccess.Read));
-            Int64 fileLen = br1.BaseStream.Length;
+            BinaryReader reader = new BinaryReader(new FileStream(strPath, FileMode.Open, FileAccess.Read));
+            Int64 fileLen = reader.BaseStream.Length;
             // The length is rounded up to whole 256-byte blocks. A 1000-byte file becomes 1024
             // bytes, and the 24 extra bytes are filled with 0xFF.
             if ((fileLen % 256) != 0)
                 fileLen = (fileLen / 256 + 1) * 256;
             Byte[] BinBuf = new Byte[fileLen];
-            for (Int64 i = 0; i < br1.BaseStream.Length; ++i)
-                BinBuf[i] = br1.ReadByte();
-            for (Int64 i = br1.BaseStream.Length; i < fileLen; ++i)
+            for (Int64 i = 0; i < reader.BaseStream.Length; ++i)
+                BinBuf[i] = reader.ReadByte();
+            for (Int64 i = reader.BaseStream.Length; i < fileLen; ++i)
                 BinBuf[i] = 0xFF;
-            br1.Close();
+            reader.Close();
             progressBar_Update.Visible = true;
             progressBar_Update.Minimum = 0;
             // There is one progress step per block. PerformStep runs before each block is sent, so
@@ -437,11 +435,11 @@ namespace IxsaNor
                     receiveFlag = 1;
                     sendFlag = 1;
                     serialPort_Cfg.Write(sendBuffer, 0, sendCount); //发送数据
-                    UInt32 t1 = 0;
+                    UInt32 waitCount = 0;
                     while (receiveCount < 6)
                     {
                         System.Threading.Thread.Sleep(1);
-                        if (++t1 >= 600)
+                        if (++waitCount >= 600)
                             break;
                     }
                     sendFlag = 0;
@@ -451,16 +449,15 @@ namespace IxsaNor
                     // 2 and 3, and the final block expects 4.
                     if (receiveCount == 6)//应答的再校验
                     {
-                        UInt32 ADDR2;
-                        ADDR2 = Convert.ToUInt32(receiveBuffer[2]); ADDR2 <<= 8;
-                        ADDR2 |= Convert.ToUInt32(receiveBuffer[3]); ADDR2 <<= 8;
-                        ADDR2 |= Convert.ToUInt32(receiveBuffer[4]); ADDR2 <<= 8;
-                        ADDR2 |= Convert.ToUInt32(receiveBuffer[5]); ADDR2 <<= 0;
+                        UInt32 ackBlock = Convert.ToUInt32(receiveBuffer[2]); ackBlock <<= 8;
+                        ackBlock |= Convert.ToUInt32(receiveBuffer[3]); ackBlock <<= 8;
+                        ackBlock |= Convert.ToUInt32(receiveBuffer[4]); ackBlock <<= 8;
+                        ackBlock |= Convert.ToUInt32(receiveBuffer[5]); ackBlock <<= 0;
                         // Testing addr < 0xFFFFFFFF first keeps addr + 1 from wrapping to 0 on the
                         // final block.
-                        if (addr < 0xFFFFFFFF && ADDR2 == (addr + 1))
+                        if (addr < 0xFFFFFFFF && ackBlock == (addr + 1))
                             break;
-                        if (addr >= 0xFFFFFFFF && ADDR2 == (fileLen / 256))
+                        if (addr >= 0xFFFFFFFF && ackBlock == (fileLen / 256))
                             break;
                     }
                 }
@@ -482,7 +479,7 @@ namespace IxsaNor
         /// <summary>
         /// Changing the port closes the current one. The user must reopen it before any command.
         /// </summary>
-        private void ComboBox_CanCricleComPortSelectedIndexChanged(object sender, EventArgs e)
+        private void ComboBox_CanCircleComPortSelectedIndexChanged(object sender, EventArgs e)
         {
             if (serialPort_Cfg.IsOpen == true)
             {
@@ -690,7 +687,7 @@ namespace IxsaNor
             this.comboBox_ComPort.Name = "comboBox_ComPort";
             this.comboBox_ComPort.Size = new System.Drawing.Size(140, 20);
             this.comboBox_ComPort.TabIndex = 65;
-            this.comboBox_ComPort.SelectedIndexChanged += new System.EventHandler(this.ComboBox_CanCricleComPortSelectedIndexChanged);
+            this.comboBox_ComPort.SelectedIndexChanged += new System.EventHandler(this.ComboBox_CanCircleComPortSelectedIndexChanged);
             // 
             // label12
             // 
@@ -723,7 +720,7 @@ namespace IxsaNor
             this.button_Set.TabIndex = 15;
             this.button_Set.Text = "设置CAN波特率";
             this.button_Set.UseVisualStyleBackColor = true;
-            this.button_Set.Click += new System.EventHandler(this.Button_CanCricleSetClick);
+            this.button_Set.Click += new System.EventHandler(this.Button_CanCircleSetClick);
             // 
             // openFileDialog_NewBin
             // 
