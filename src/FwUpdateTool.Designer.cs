@@ -342,8 +342,8 @@ namespace IxsaNor
             this.MaximizeBox = false;
             this.Name = "FwUpdateTool";
             this.Text = "FwUpdate Tool v1.0";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PN_H750FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PN_H750FormClosed);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FwUpdateToolFormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FwUpdateToolFormClosed);
             this.groupBox5.ResumeLayout(false);
             this.groupBox5.PerformLayout();
             this.ResumeLayout(false);

@@ -31,7 +31,7 @@ namespace IxsaNor
                 UnicastIPAddressInformationCollection ips = properties.UnicastAddresses;
                 foreach(UnicastIPAddressInformation ip in ips)
                 {
-                    if (ip.Address.AddressFamily == (AddressFamily.InterNetwork))
+                    if (ip.Address.AddressFamily == AddressFamily.InterNetwork)
                     {
                         string ip_data = ip.Address.ToString();
                         if (ip_data != "127.0.0.1")
@@ -75,7 +75,7 @@ namespace IxsaNor
                 {
                     sendFlag = 0;
                     EndPoint point = new IPEndPoint(IPAddress.Broadcast, SEND_PORT);
-                    udpSocket.SendTo(sendBuffer, sendCount, System.Net.Sockets.SocketFlags.None, point);
+                    udpSocket.SendTo(sendBuffer, sendCount, SocketFlags.None, point);
                 }
             }
         }
@@ -111,12 +111,12 @@ namespace IxsaNor
             }
         }
 
-        private void PN_H750FormClosed(object sender, FormClosedEventArgs e)
+        private void FwUpdateToolFormClosed(object sender, FormClosedEventArgs e)
         {
 
         }
 
-        private void PN_H750FormClosing(object sender, FormClosingEventArgs e)
+        private void FwUpdateToolFormClosing(object sender, FormClosingEventArgs e)
         {
             try
             {
@@ -125,7 +125,7 @@ namespace IxsaNor
 
                 udpSocket.Close();
             }
-            catch (Exception ee)
+            catch (Exception)
             {
             }
             System.Environment.Exit(0);
@@ -135,7 +135,7 @@ namespace IxsaNor
         {        
             sendBuffer[12] = 0x0;
             sendBuffer[13] = 0x1;
-            sendBuffer[14] = 1;    //搜索
+            sendBuffer[14] = COMMAND_SEARCH;    //搜索
             sendCount = 15;
 
 
@@ -177,7 +177,7 @@ namespace IxsaNor
 				string ip4 = receiveTemp[10].ToString();
 				string ip = ip1 + "." + ip2 + "." + ip3 + "." + ip4;
 
-				string name = System.Text.Encoding.UTF8.GetString(receiveTemp, 11, 20).Replace("\0", "");
+				string name = Encoding.UTF8.GetString(receiveTemp, 11, 20).Replace("\0", "");
 
 				string series = receiveTemp[31].ToString();
 
@@ -198,12 +198,12 @@ namespace IxsaNor
 					byte[] array = Encoding.Default.GetBytes(str);
 					string front17Str = Encoding.UTF8.GetString(array, 0, 17);
 
-					char[] sizeli = { ':' };
-					string[] frontMAC = front17Str.Split(sizeli);
+					char[] separators = { ':' };
+					string[] frontMAC = front17Str.Split(separators);
 
 					sendBuffer[12] = 1;
 					sendBuffer[13] = 12;   //帧长度，发送时关注
-					sendBuffer[14] = 7;    //升级
+					sendBuffer[14] = COMMAND_UPDATE;    //升级
 					sendBuffer[15] = (byte)MyTool.HexStringToUint(frontMAC[0]);
 					sendBuffer[16] = (byte)MyTool.HexStringToUint(frontMAC[1]);
 					sendBuffer[17] = (byte)MyTool.HexStringToUint(frontMAC[2]);
@@ -219,23 +219,23 @@ namespace IxsaNor
 					{
 						string newBinFile = openFileDialog_NewBin.FileName;
 
-						BinaryReader Reader = new BinaryReader(new FileStream(@newBinFile, FileMode.Open, FileAccess.Read));
-						UInt64 fileSize = (UInt64)Reader.BaseStream.Length;
+						BinaryReader reader = new BinaryReader(new FileStream(@newBinFile, FileMode.Open, FileAccess.Read));
+						UInt64 fileSize = (UInt64)reader.BaseStream.Length;
 						if (fileSize % 256 != 0)
 						{
 							fileSize = ((fileSize / 256) + 1) * 256;
 						}
 
-						byte[] array1 = new byte[fileSize];
-						for (UInt64 i1 = 0; i1 < (UInt64)Reader.BaseStream.Length; i1++)
+						byte[] image = new byte[fileSize];
+						for (UInt64 i1 = 0; i1 < (UInt64)reader.BaseStream.Length; i1++)
 						{
-							array1[i1] = Reader.ReadByte();
+							image[i1] = reader.ReadByte();
 						}
-						for (UInt64 i1 = (UInt64)Reader.BaseStream.Length; i1 < (UInt64)fileSize; i1++)
+						for (UInt64 i1 = (UInt64)reader.BaseStream.Length; i1 < fileSize; i1++)
 						{
-							array1[i1] = 0xFF;
+							image[i1] = 0xFF;
 						}
-						Reader.Close();
+						reader.Close();
 
 						progressBar_Update.Visible = true;
 						progressBar_Update.Minimum = 0;
@@ -243,23 +243,23 @@ namespace IxsaNor
 						progressBar_Update.Value = 0;
 						progressBar_Update.Step = 1;
 
-						for (UInt32 k1 = 0; k1 < (fileSize / 256); k1++)
+						for (UInt32 block = 0; block < (fileSize / 256); block++)
 						{
 							progressBar_Update.PerformStep();
 							for (int l1 = 0; l1 < 256; l1++)
 							{
-								sendBuffer[26 + l1] = array1[((UInt32)k1 * 256) + l1];
+								sendBuffer[26 + l1] = image[(block * 256) + l1];
 							}
-							if (k1 == ((fileSize / 256) - 1))
+							if (block == ((fileSize / 256) - 1))
 							{
-								k1 = 0xFFFFFFFF;
+								block = 0xFFFFFFFF;
 							}
 
 
-							sendBuffer[21] = Convert.ToByte((k1 >> 24) & 0xFF);
-							sendBuffer[22] = Convert.ToByte((k1 >> 16) & 0xFF);
-							sendBuffer[23] = Convert.ToByte((k1 >> 8) & 0xFF);
-							sendBuffer[24] = Convert.ToByte((k1 >> 0) & 0xFF);
+							sendBuffer[21] = Convert.ToByte((block >> 24) & 0xFF);
+							sendBuffer[22] = Convert.ToByte((block >> 16) & 0xFF);
+							sendBuffer[23] = Convert.ToByte((block >> 8) & 0xFF);
+							sendBuffer[24] = Convert.ToByte((block >> 0) & 0xFF);
 							sendBuffer[25] = 0;
 
 							int retryCnt = 0;
@@ -303,7 +303,7 @@ namespace IxsaNor
 							}
 							else
 							{
-								if (k1 == 0xFFFFFFFF)
+								if (block == 0xFFFFFFFF)
 								{
 									progressBar_Update.Visible = false;
 									MessageBox.Show("固件升级成功", "SUCCERR");
@@ -359,7 +359,7 @@ namespace IxsaNor
 
                     udpSocket.Close();
                 }
-                catch (Exception ee)
+                catch (Exception)
                 {
                 }
 
