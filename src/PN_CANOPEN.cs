@@ -185,7 +185,7 @@ namespace IxsaNor
             /// </summary>
             public ushort emergResOffset;//紧急报文响应偏移
 
-            public ushort rpdoPeridoMs;//RPDO发送周期,ms
+            public ushort rpdoPeriodMs;//RPDO发送周期,ms
 
             public byte rpdoOffMode;//RPDO未知时输出方式（默认0）
             public byte Reserved4;
@@ -319,8 +319,7 @@ namespace IxsaNor
                     // datagram.
                     sendFlag = 0;
                     //端口为SEND_PROT
-                    IPEndPoint ipep = new IPEndPoint(IPAddress.Broadcast, SEND_PORT);
-                    EndPoint point = (EndPoint)ipep;
+                    EndPoint point = new IPEndPoint(IPAddress.Broadcast, SEND_PORT);
 
                     //发送数据
                     udpSocket.SendTo(sendBuffer, sendCount, SocketFlags.None, point);
@@ -402,7 +401,7 @@ namespace IxsaNor
             gwDefaultValue.nmt = 0;
             gwDefaultValue.syncPeriodMs = 1000;
             gwDefaultValue.emergEn = 0;
-            gwDefaultValue.rpdoPeridoMs = 0;
+            gwDefaultValue.rpdoPeriodMs = 0;
             gwDefaultValue.rpdoOffMode = 0;
             gwDefaultValue.tpdoTimoMs = 0;
             gwDefaultValue.sdoTimoMs = 100;
@@ -754,7 +753,7 @@ namespace IxsaNor
 
             this.dataGridView_Master.Rows.Add();
             this.dataGridView_Master.Rows[j].Cells[0].Value = "RPDO发送周期(0-65535)ms";
-            this.dataGridView_Master.Rows[j++].Cells[1].Value = gw.rpdoPeridoMs.ToString();
+            this.dataGridView_Master.Rows[j++].Cells[1].Value = gw.rpdoPeriodMs.ToString();
 
             this.dataGridView_Master.Rows.Add();
             this.dataGridView_Master.Rows[j].Cells[0].Value = "TCP断线 RPDO输出";
@@ -999,8 +998,7 @@ namespace IxsaNor
         }
         #endregion
 
-        #region 树形增加右击菜单
-        //节点参数修改
+        #region 节点参数修改
         // 修改DataGridView时修改相应Tag值
         private void DataGridView_MasterCellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
@@ -1095,7 +1093,7 @@ namespace IxsaNor
                             {
                                 gw.emergEn = 1;
                             }
-                            gw.rpdoPeridoMs = System.Convert.ToUInt16(this.dataGridView_Master.Rows[j++].Cells[1].Value.ToString());
+                            gw.rpdoPeriodMs = System.Convert.ToUInt16(this.dataGridView_Master.Rows[j++].Cells[1].Value.ToString());
 
                             if (this.dataGridView_Master.Rows[j++].Cells[1].Value.ToString() == "输出0")
                             {
@@ -1211,15 +1209,15 @@ namespace IxsaNor
             // Records are sliced at fixed 34-byte strides, so every reply must be exactly 34
             // bytes. A trailing partial record is dropped by the integer division. Example: 3
             // replies give 102 bytes and 3 records.
-            int count = (int)receiveCount / 34;
+            int count = receiveCount / 34;
 
             listBox_Device.Items.Clear();
             byte[] buf = new byte[34];
             string mac;
             string ip;
             string name;
-            string wareVar;
-            string hareVar;
+            string hardwareVersion;
+            string softwareVersion;
             string stringTemp;
             //c#网口数据处理
             for (int i = 0; i < count; ++i)
@@ -1264,17 +1262,17 @@ namespace IxsaNor
 
                 #region  设备名称
                 // Bytes 12..31 hold the device name, padded with NUL bytes that are removed here.
-                name = System.Text.Encoding.UTF8.GetString(buf, 12, 20);
+                name = Encoding.UTF8.GetString(buf, 12, 20);
                 name = name.Replace("\0", "");
                 #endregion
 
                 #region 硬件版本
                 // Bytes 32 and 33 are shown as the two version numbers.
-                wareVar = buf[32].ToString();
+                hardwareVersion = buf[32].ToString();
                 #endregion
 
                 #region 软件版本
-                hareVar = buf[33].ToString();
+                softwareVersion = buf[33].ToString();
                 #endregion
 
                 #region 增加节点
@@ -1294,13 +1292,13 @@ namespace IxsaNor
                 {
                     stringTemp += " ";
                 }
-                stringTemp += "v" + wareVar;
+                stringTemp += "v" + hardwareVersion;
 
                 for (int j = 0; j < 9; ++j)
                 {
                     stringTemp += " ";
                 }
-                stringTemp += "v" + hareVar;
+                stringTemp += "v" + softwareVersion;
 
                 listBox_Device.Items.Add(stringTemp);
                 #endregion
@@ -1397,9 +1395,9 @@ namespace IxsaNor
                     string getStr = listBox_Device.Items[i].ToString();
                     // The MAC is ASCII, so its first 17 bytes are the same in the default encoding
                     // and in UTF-8.
-                    byte[] ch = System.Text.Encoding.Default.GetBytes(getStr);
+                    byte[] ch = Encoding.Default.GetBytes(getStr);
                     //解析mac地址
-                    string macStr = System.Text.Encoding.UTF8.GetString(ch, 0, 17);
+                    string macStr = Encoding.UTF8.GetString(ch, 0, 17);
                     string[] arrayA = macStr.Split(':');
                     // Read requests are 24 bytes, since length 10 covers bytes 14..23.
                     sendBuffer[12] = 0;
@@ -1736,22 +1734,22 @@ namespace IxsaNor
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "nmt请求序号";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = (int)parm.gw.nmtReqOffset + " / " + 1;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = parm.gw.nmtReqOffset + " / " + 1;
                 i++;
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "nmt请求从站ID";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = (int)parm.gw.nmtReqOffset + 2 + " / " + 1;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = parm.gw.nmtReqOffset + 2 + " / " + 1;
                 i++;
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "nmt请求从站状态";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = (int)parm.gw.nmtReqOffset + 4 + " / " + 1;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = parm.gw.nmtReqOffset + 4 + " / " + 1;
                 i++;
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "nmt响应序号";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = (int)parm.gw.nmtResOffset + " / " + 1;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = parm.gw.nmtResOffset + " / " + 1;
                 i++;
                 #endregion
             }
@@ -1768,22 +1766,22 @@ namespace IxsaNor
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "紧急事件请求序号";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = (int)parm.gw.emergReqOffset + " / " + 1;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = parm.gw.emergReqOffset + " / " + 1;
                 i++;
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "紧急事件请求ID";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = (int)parm.gw.emergReqOffset + 2 + " / " + 2;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = parm.gw.emergReqOffset + 2 + " / " + 2;
                 i++;
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "紧急事件请求内容";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = (int)parm.gw.emergReqOffset + 4 + " / " + 8;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = parm.gw.emergReqOffset + 4 + " / " + 8;
                 i++;
 
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "紧急事件响应序号";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = (int)parm.gw.emergResOffset + " / " + 1;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[2].Value = parm.gw.emergResOffset + " / " + 1;
                 i++;
                 #endregion
             }
@@ -1805,7 +1803,7 @@ namespace IxsaNor
                 rtuAddrOffset += 2;
                 this.dataGridView_SlvMapPn.Rows.Add();
                 this.dataGridView_SlvMapPn.Rows[i].Cells[0].Value = "COE 从站 " + slaveNode.Text + " 状态";
-                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = (int)parm.slvList[parm.slvNum].bufOffset + " / " + 1;
+                this.dataGridView_SlvMapPn.Rows[i].Cells[1].Value = parm.slvList[parm.slvNum].bufOffset + " / " + 1;
                 i++;
                 parm.slvNum++;
                 #endregion
@@ -1974,7 +1972,7 @@ namespace IxsaNor
                         this.dataGridView_SdoMapPn.Rows[i].Cells[2].Value = parm.sdoList[parm.sdoNum].index.ToString("X4");
                         this.dataGridView_SdoMapPn.Rows[i].Cells[3].Value = parm.sdoList[parm.sdoNum].subIdx.ToString("X2");
                         this.dataGridView_SdoMapPn.Rows[i].Cells[4].Value = parm.sdoList[parm.sdoNum].byteLen;
-                        this.dataGridView_SdoMapPn.Rows[i++].Cells[5].Value = (parm.sdoList[parm.sdoNum].bufOffset).ToString() + " / " + parm.sdoList[parm.sdoNum].byteLen.ToString();
+                        this.dataGridView_SdoMapPn.Rows[i++].Cells[5].Value = parm.sdoList[parm.sdoNum].bufOffset.ToString() + " / " + parm.sdoList[parm.sdoNum].byteLen.ToString();
                         parm.sdoNum++;
                     }
                     else if (portNode.Text == "Download SDO")
@@ -1999,7 +1997,7 @@ namespace IxsaNor
                         this.dataGridView_SdoMapPn.Rows[i].Cells[2].Value = parm.sdoList[parm.sdoNum].index.ToString("X4");
                         this.dataGridView_SdoMapPn.Rows[i].Cells[3].Value = parm.sdoList[parm.sdoNum].subIdx.ToString("X2");
                         this.dataGridView_SdoMapPn.Rows[i].Cells[4].Value = parm.sdoList[parm.sdoNum].byteLen;
-                        this.dataGridView_SdoMapPn.Rows[i++].Cells[6].Value = (parm.sdoList[parm.sdoNum].bufOffset).ToString() + " / " + parm.sdoList[parm.sdoNum].byteLen.ToString();
+                        this.dataGridView_SdoMapPn.Rows[i++].Cells[6].Value = parm.sdoList[parm.sdoNum].bufOffset.ToString() + " / " + parm.sdoList[parm.sdoNum].byteLen.ToString();
                         parm.sdoNum++;
                     }
                     #endregion
@@ -2011,7 +2009,7 @@ namespace IxsaNor
         private void Button_PnMapClick(object sender, System.EventArgs e)
         {
             // The result is not used. The call is made to fill the three map grids.
-            CanOpenMasterParm parm = transCurrWinToParm();
+            transCurrWinToParm();
         }
         #endregion
 
@@ -2032,9 +2030,9 @@ namespace IxsaNor
                     //获取显示的内容
                     string getStr = listBox_Device.Items[i].ToString();
                     //read结果转换成byte
-                    byte[] ch = System.Text.Encoding.Default.GetBytes(getStr);
+                    byte[] ch = Encoding.Default.GetBytes(getStr);
                     //解析mac地址
-                    string macStr = System.Text.Encoding.UTF8.GetString(ch, 0, 17);
+                    string macStr = Encoding.UTF8.GetString(ch, 0, 17);
                     string[] arrayA = macStr.Split(':');
                     sendBuffer[15] = (byte)Command.ConfigDevice;
                     //mac转成16进制存入sendBuffer
@@ -2392,9 +2390,9 @@ namespace IxsaNor
                         buf[i] = fRead.ReadByte();
                     }
                 }
-                catch (System.IO.EndOfStreamException exception)
+                catch (EndOfStreamException exception)
                 {
-                    System.Diagnostics.Debug.WriteLine(exception);
+                    Debug.WriteLine(exception);
                 }
                 fRead.Close();
 

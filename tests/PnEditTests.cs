@@ -78,7 +78,7 @@ namespace IxsaNor.Tests
             expected.tcpnet.tcp_mask = new byte[] { 255, 255, 0, 0 };
             expected.id = 4;
             expected.endian = 1;
-            expected.rpdoPeridoMs = 10;
+            expected.rpdoPeriodMs = 10;
             expected.rpdoOffMode = 1;
             expected.tpdoTimoMs = 600;
             expected.upSdoErrTimoMode = 1;
