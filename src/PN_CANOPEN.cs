@@ -318,7 +318,7 @@ namespace IxsaNor
                     // Cleared before sending, so one set of the flag produces exactly one
                     // datagram.
                     sendFlag = 0;
-                    //端口为SEND_PROT
+                    //端口为SEND_PORT
                     EndPoint point = new IPEndPoint(IPAddress.Broadcast, SEND_PORT);
 
                     //发送数据
