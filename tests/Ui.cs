@@ -19,7 +19,14 @@ namespace IxsaNor.Tests
         public static readonly List<string> Messages = new List<string>();
         public static readonly Queue<string> Answers = new Queue<string>();
         static Control invoker;
-        static readonly HashSet<Form> answered = new HashSet<Form>();
+        static readonly Dictionary<Form, Answer> answered = new Dictionary<Form, Answer>();
+
+        /// <summary>The button an open dialog was answered with, and the ticks since.</summary>
+        sealed class Answer
+        {
+            public Button Button;
+            public int Ticks;
+        }
 
         static Ui()
         {
@@ -80,35 +87,46 @@ namespace IxsaNor.Tests
 
         /// <summary>
         /// Answers each dialog once. The click is posted, so that the tick returns first: a dialog
-        /// that the click opens (an overwrite prompt) gets a tick of its own.
+        /// that the click opens (an overwrite prompt) gets a tick of its own. A tick can come while
+        /// the dialog is still being shown, before its own loop runs, and a click then can be
+        /// lost: a dialog still open a second after its answer gets the same click again.
         /// </summary>
         static void AnswerDialogs()
         {
-            answered.RemoveWhere(form => !form.Visible);
             foreach (Form form in System.Linq.Enumerable.Cast<Form>(Application.OpenForms))
             {
-                if (!form.Visible || !answered.Add(form))
+                Answer answer;
+                Button button;
+                if (!form.Visible)
                 {
+                    continue;
+                }
+                if (answered.TryGetValue(form, out answer))
+                {
+                    if (++answer.Ticks % 20 == 0)
+                    {
+                        Post(form, answer);
+                    }
                     continue;
                 }
                 string kind = form.GetType().Name;
                 if (kind == "MessageBoxForm")
                 {
                     Messages.Add(Field<string>(form, "msgbox_text"));
-                    Post(form, Field<Button[]>(form, "buttons")[0]);
+                    button = Field<Button[]>(form, "buttons")[0];
                 }
                 else if (kind == "DialogForm")
                 {
                     var dialog = Field<FileDialog>(form, "owner");
-                    string answer = Answers.Dequeue();
-                    if (answer == null)
+                    string text = Answers.Dequeue();
+                    if (text == null)
                     {
-                        Post(form, Field<Button>(dialog, "cancelButton"));
+                        button = Field<Button>(dialog, "cancelButton");
                     }
                     else
                     {
-                        Field<ComboBox>(dialog, "fileNameComboBox").Text = answer;
-                        Post(form, Field<Button>(dialog, "openSaveButton"));
+                        Field<ComboBox>(dialog, "fileNameComboBox").Text = text;
+                        button = Field<Button>(dialog, "openSaveButton");
                     }
                 }
                 else if (form.Modal && form.AcceptButton != null)
@@ -122,18 +140,41 @@ namespace IxsaNor.Tests
                             control.Text = Answers.Dequeue();
                         }
                     }
-                    Post(form, (Button)form.AcceptButton);
+                    button = (Button)form.AcceptButton;
                 }
                 else
                 {
-                    answered.Remove(form);
+                    continue;
                 }
+                answer = new Answer { Button = button };
+                answered[form] = answer;
+                // A dialog form can be shown again (a file dialog keeps its form): its answer ends
+                // when it is hidden, even between two ticks.
+                form.VisibleChanged -= OnVisibleChanged;
+                form.VisibleChanged += OnVisibleChanged;
+                Post(form, answer);
             }
         }
 
-        static void Post(Form form, Button button)
+        static void OnVisibleChanged(object sender, EventArgs e)
         {
-            form.BeginInvoke((Action)button.PerformClick);
+            if (!((Form)sender).Visible)
+            {
+                answered.Remove((Form)sender);
+            }
+        }
+
+        /// <summary>Clicks the answer's button, unless the dialog has closed since.</summary>
+        static void Post(Form form, Answer answer)
+        {
+            form.BeginInvoke((Action)(() =>
+            {
+                Answer current;
+                if (answered.TryGetValue(form, out current) && current == answer)
+                {
+                    answer.Button.PerformClick();
+                }
+            }));
         }
     }
 }
